@@ -28,6 +28,8 @@ public class GameManager : MonoBehaviour
     public void StartRandomizer()
     {
         pairsFound = 0;
+        newSock = Random.Range(0, 12);
+        sockToFindImage.sprite = sockImages[newSock];
     }
 
     /// <summary>
