@@ -57,6 +57,7 @@ public static class Program
         Manager = Make<GameManager>("Drum Inside");
         Manager.timer = Make<TimeCounter>("Main Canvas");
         GameObject mainCanvas = Manager.timer.gameObject;
+        mainCanvas.AddComponent<Canvas>();
         mainCanvas.SetActive(false);
         Manager.timer.timerText = mainCanvas.AddComponent<Text>();
         Manager.timer.timerText.text = "00:00";
@@ -70,6 +71,7 @@ public static class Program
         Music = Make<AudioSource>("Music");
         Set(Music.gameObject.AddComponent<TurnMusicOff>(), "audioS", Music.gameObject);
         Manager.CanvasWin = Make<Restart>("Win Canvas").gameObject;
+        Manager.CanvasWin.AddComponent<Canvas>();
         Manager.CanvasWin.SetActive(false);
         Manager.winMessage = Manager.CanvasWin.AddComponent<Text>();
 
@@ -80,7 +82,7 @@ public static class Program
         // The drum's inside takes every click: it is nearest the camera and drawn behind the clothes.
         Manager.gameObject.AddComponent<ClothClicked>().SockManager = Manager;
         Place(Manager.gameObject, new Vector3(0, 0, -1), new Vector2(7, 5), 0);
-        // 12 socks, then three other garments: five a row, one unit apart and 1.2 wide, so neighbours overlap.
+        // 12 socks, then 3 other garments, five a row, one unit apart and 1.2 wide: neighbours overlap.
         string[] names = Enumerable.Range(1, 12).Select(i => "Sock " + i).Concat(new[] { "Shirt", "Towel", "Jeans" }).ToArray();
         Mixer = Drum.gameObject.AddComponent<ClothMixer>();
         Mixer.clothes = names.Select((name, i) => Place(new GameObject(name), new Vector3(i % 5 - 2, 1 - i / 5, 0), new Vector2(1.2f, 1.2f), i + 1)).ToList();

@@ -108,7 +108,7 @@ namespace UnityEngine
     {
         public static bool queriesHitTriggers = true;
 
-        // Direction zero only, as ClothClicked asks: the active colliders under origin.
+        // Direction zero only, as ClothClicked asks: the colliders under origin.
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction) => Player.objects
             .SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.isActiveAndEnabled && c.OverlapPoint(origin))
             .Select(c => new RaycastHit2D { transform = c.transform }).ToArray();
@@ -188,7 +188,7 @@ namespace UnityEngine
             }
         }
 
-        // OnMouseDown goes to the collider under the cursor that is nearest the camera (lowest z).
+        // OnMouseDown goes to the collider under the cursor nearest the camera (lowest z).
         public static void Click(float x, float y)
         {
             Input.mousePosition = new Vector3(x, y, 0);
@@ -216,7 +216,7 @@ namespace UnityEngine
             Resume(wait => wait is WaitForSeconds w ? w.dueMs <= nowMs : wait == null);
         }
 
-        // Calls messages by name, as Unity does, on active behaviours only; Start comes once, before any other.
+        // Calls messages by name on active behaviours; Start comes once, before any other.
         private static void Send(IEnumerable<GameObject> targets, string message)
         {
             bool start = message == "Start";

@@ -108,7 +108,7 @@ public class GameTests
         Run("play");
         Run("wait 5");
         Click(Target);
-        Click(Manager.socks.Select(s => s.position).First(p => !p.Equals(Target)));
+        Click(Manager.socks.First(s => !s.position.Equals(Target)).position);
         Assert.True(Manager.CanvasWin.activeSelf);
         Run("restart");
         Assert.True(Program.Title.activeSelf);
