@@ -38,6 +38,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool SockFound(Transform sock)
     {
+        if(!isActiveAndEnabled)
+        {
+            return false;
+        }
         if(socks.Contains(sock))
         {
             // Index into socks must line up with sockImages, so both lists need the same order.

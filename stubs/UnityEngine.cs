@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only what src/ and the console player call, and a small player
-// loop in place of Unity's.
+// Stand-in for the Unity engine: only what src/ and the console player call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job, through Program's commands; one class, run serially, as the stand-in is static.
+// One class, run serially, as the stand-in is static.
 public class GameTests
 {
     public GameTests()
